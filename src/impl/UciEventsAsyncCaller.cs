@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using de.cyteren.integration.uci.net.v21.client.events.interfaces;
+using de.cyteren.integration.uci.net.v210.events;
 using de.cyteren.integration.uci.net.v210.events.interfaces;
 using Cyteren.Validate;
 using de.cyteren.integration.uci.net.v21.client.events;
@@ -19,6 +22,26 @@ namespace de.cyteren.integration.uci.net.v21.client.impl
             Cyteren.Validate.Validate.NotNull(uciEvents, "uciEvents");
 
             this.uciEvents = uciEvents;
+        }
+
+        public void ReceiveCallState(IDictionary<string, Object> callProperties)
+        {
+            ReceiveCallStateDlg asyncCaller = new ReceiveCallStateDlg(
+                uciEvents.ReceiveCallState
+            );
+
+            // invoke the event receiver structure delegate method asynchronous
+            asyncCaller.BeginInvoke(callProperties, null, null);
+        }
+
+        public void ReceiveFaxState(IDictionary<string, Object> faxProperties)
+        {
+            ReceiveFaxStateDlg asyncCaller = new ReceiveFaxStateDlg(
+                uciEvents.ReceiveFaxState
+            );
+
+            // invoke the event receiver structure delegate method asynchronous
+            asyncCaller.BeginInvoke(faxProperties, null, null);
         }
 
         public void ReceiveConnectionState(bool connectionAvailable)
