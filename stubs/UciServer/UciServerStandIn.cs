@@ -201,7 +201,7 @@ namespace UciServer
         public String SendFaxAsync(String faxNumber, String faxId, String textFilename, String pdfFilename)
         {
             CheckConnected();
-            String id = String.IsNullOrEmpty(faxId) ? Guid.NewGuid().ToString() : faxId;
+            String id = NewId(faxId);
             ThreadPool.QueueUserWorkItem(delegate { SendFax(faxNumber, id, textFilename, pdfFilename); });
             return id;
         }
@@ -364,9 +364,17 @@ namespace UciServer
         private static IDictionary<String, Object> NewEntry(String id, String timeKey)
         {
             IDictionary<String, Object> entry = new Dictionary<String, Object>();
-            entry["id"] = String.IsNullOrEmpty(id) ? Guid.NewGuid().ToString() : id;
+            entry["id"] = NewId(id);
             entry[timeKey] = DateTime.Now;
             return entry;
+        }
+
+        /// <summary>
+        /// The id given, or a new one when none is given.
+        /// </summary>
+        private static String NewId(String id)
+        {
+            return String.IsNullOrEmpty(id) ? Guid.NewGuid().ToString() : id;
         }
 
         /// <summary>
