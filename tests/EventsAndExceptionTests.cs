@@ -12,9 +12,9 @@ using Xunit;
 namespace de.cyteren.integration.uci.net.v21.client.tests
 {
     /// <summary>
-    /// The rules and error paths of the adapter, the asynchronous caller and the exception.
+    /// The behaviour and error paths of the adapter, the asynchronous caller and the exception.
     /// </summary>
-    public class RuleTests
+    public class EventsAndExceptionTests
     {
         [Fact]
         public void AdapterRaisesEachEventWithTheObjectGiven()
@@ -70,7 +70,7 @@ namespace de.cyteren.integration.uci.net.v21.client.tests
 
             Assert.Empty(handled);
             release.Set();
-            Assert.Same(sent, JobTests.Next(handled));
+            Assert.Same(sent, UciProxyFacadeTests.Next(handled));
         }
 
         [Fact]

@@ -10,9 +10,9 @@ using Xunit;
 namespace de.cyteren.integration.uci.net.v21.client.tests
 {
     /// <summary>
-    /// One test a job, through the facade wired as the example wires it.
+    /// Each request group of the facade, wired as the example wires it.
     /// </summary>
-    public class JobTests
+    public class UciProxyFacadeTests
     {
         private static readonly DateTime MAX = DateTime.MaxValue, MIN = DateTime.MinValue;
 
@@ -22,7 +22,7 @@ namespace de.cyteren.integration.uci.net.v21.client.tests
         private readonly BlockingCollection<IDictionary<string, Object>> callEvents = new BlockingCollection<IDictionary<string, Object>>();
         private readonly BlockingCollection<IDictionary<string, Object>> faxEvents = new BlockingCollection<IDictionary<string, Object>>();
 
-        public JobTests()
+        public UciProxyFacadeTests()
         {
             server = new UciServerStandIn(new UciEventsAsyncCaller(facade), "phone-1", "phone-2");
             facade.UciClientRequests = server;
